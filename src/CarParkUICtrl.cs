@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using WelbeVel.Common;
-using HutongGames.PlayMaker;
 /// <summary>
 /// Gameplay overlay: shows the clock and speed every frame, and opens the pause, win and fail
 /// panels through named UI tweens.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using SimpleJSONForUnity;
 using UnityEngine.UI;
 using DG.Tweening;
 
