@@ -114,6 +114,8 @@ public static class Program
         if (text != null) line += " \"" + text.text.Replace("\n", "\\n") + "\"";
         if (slider != null) line += " value=" + slider.value.ToString("0.###", CultureInfo.InvariantCulture);
         if (image != null && image.fillAmount != 1) line += " fill=" + image.fillAmount.ToString("0.###", CultureInfo.InvariantCulture);
+        if (image != null && image.color.ToString() != Color.white.ToString()) line += " color=" + image.color;
+        if (image != null && (image.overrideSprite ?? image.sprite) != null) line += " sprite=" + (image.overrideSprite ?? image.sprite).name;
         if (animator != null) line += " animator=" + animator.state;
         if (renderer != null) line += " color=" + renderer.material.color;
         Console.WriteLine(line);

@@ -47,6 +47,15 @@ public class Cover : MonoBehaviour
         Main.Sington();
     }
 
+    void Update()
+    {
+        // Escape is the phone's back key: it opens the exit prompt.
+        if (Input.GetKeyDown(KeyCode.Escape) && FindObjectOfType<ExitGame>() == null)
+        {
+            Instantiate(Resources.Load("ExitGame"));
+        }
+    }
+
     public void OnSound(bool ison)
     {
         if (ison)

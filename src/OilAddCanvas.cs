@@ -88,10 +88,10 @@ public class OilAddCanvas : ZallalinComponent {
 	{
 		MasterAudio.PlaySound("Buy");
 		PlayerPrefs.SetInt(OilAdder.GetSington().realMoneyBuy_Oil,1);
-		// Seconds counted from the start of the year, the same scale OilAdder compares against.
-		// OilAdder.Update clears the flag once this time passes.
+		// The 24-hour period ends 24*60*60 seconds from now, counted from the start of the year, the
+		// same scale OilAdder compares against. OilAdder.Update clears the flag once this time passes.
 		PlayerPrefs.SetString(OilAdder.GetSington().futureTime_24Hour_Oil, 
-		                      (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+24*60*60*1000).ToString());
+		                      (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+24*60*60).ToString());
 		// Goes through WatchADsdPlayerLife because it skips CanAddOil, so the refill also lands
 		// in-game.
 		OilAdder.GetSington().WatchADsdPlayerLife(Main.Sington().GetUserData().MaxOil);
