@@ -7,10 +7,11 @@ using Xunit;
 /// <summary>Loads a scene as the player does, from a blank engine, and runs its commands.</summary>
 static class Game
 {
-    public static void Load(string scene)
+    public static void Load(string scene, System.Action before = null)
     {
         Host.Reset();
         Scenes.Register();
+        before?.Invoke();
         Host.LoadScene(scene);
         Host.Frame();
     }
@@ -19,6 +20,8 @@ static class Game
     {
         foreach (var command in commands) Program.Run(command);
     }
+
+    public static bool Shown(string name) { return Program.Find(name) != null; }
 
     public static T Get<T>(string name) { return Program.Find(name).GetComponent<T>(); }
 
