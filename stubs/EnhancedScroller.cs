@@ -64,13 +64,15 @@ namespace EnhancedUI.EnhancedScroller
         {
             int count = NumberOfCells;
             start = count == 0 ? 0 : (first % count + count) % count;
+            int shown = Math.Min(visibleCells, count);
             recycled.AddRange(activeCellViews);
             activeCellViews.Clear();
-            for (int i = 0; i < Math.Min(visibleCells, count); i++)
+            var kept = reload ? new List<EnhancedScrollerCellView>() : recycled.FindAll(c => ((c.dataIndex - start) % count + count) % count < shown);
+            recycled.RemoveAll(kept.Contains);
+            for (int i = 0; i < shown; i++)
             {
                 asked = (start + i) % count;
-                var cell = reload ? null : recycled.Find(c => c.dataIndex == asked);
-                if (cell == null) cell = Delegate.GetCellView(this, asked, i);
+                var cell = kept.Find(c => c.dataIndex == asked) ?? Delegate.GetCellView(this, asked, i);
                 recycled.Remove(cell);
                 cell.dataIndex = asked;
                 cell.parentEnhancedScroller = this;

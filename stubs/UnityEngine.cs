@@ -126,10 +126,10 @@ namespace UnityEngine
             else
             {
                 building = true;
-                o = new GameObject(path);
+                o = new GameObject(Path.GetFileName(path));
                 building = false;
             }
-            o.name = o.name ?? path;
+            o.name = o.name ?? Path.GetFileName(path);
             return loaded[type.Name + ":" + path] = o;
         }
 
