@@ -128,6 +128,8 @@ public class IngameTests
         Game.Run("wait 0.1");
         Assert.True(Game.Shown("remainTime_OneLife"));
         Assert.False(Game.Shown("garageButton"));
+        Assert.True(Game.Shown("watchADsMask"));
+        Assert.False(Game.Shown("OilAddCanvas/buyButton"));
         Game.Run("click OilAddCanvas OnClose");
         Assert.True(OilAdder.GetSington().postOnBuyOil);
     }
