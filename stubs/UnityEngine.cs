@@ -72,7 +72,7 @@ namespace UnityEngine
             Application.loadedLevelName = name;
             Print("[scene] " + name);
             Action build;
-            if (Scenes.TryGetValue(name, out build)) build();
+            if (Scenes.TryGetValue(name ?? "", out build)) build();
             else Print("[scene] no scene named " + name);
         }
 
