@@ -247,7 +247,6 @@ namespace UnityEngine
             return Host.objects.Where(o => includeInactive ? !o.Root.asset : o.activeInHierarchy)
                 .SelectMany(o => o.components.OfType<T>()).ToArray();
         }
-        public override string ToString() { return name; }
     }
 
     public class GameObject : Object
@@ -314,11 +313,6 @@ namespace UnityEngine
                 Host.Invoke(c, m, value);
             }
             if (!received) Host.Print("[error] SendMessage " + method + " has no receiver on " + name);
-        }
-
-        public static GameObject Find(string name)
-        {
-            return Host.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
         }
     }
 
