@@ -30,10 +30,9 @@ public class UITween : MonoBehaviour
     {
         foreach (UITween t in Find(name))
         {
-            UITween tween = t;
             DOTween.Kill(t);
-            tween.tweenEnd = Time.time + t.duration;
-            DOVirtual.DelayedCall(t.duration, () => tween.gameObject.SetActive(false)).SetId(tween);
+            t.tweenEnd = Time.time + t.duration;
+            DOVirtual.DelayedCall(t.duration, () => t.gameObject.SetActive(false)).SetId(t);
         }
     }
 
