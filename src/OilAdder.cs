@@ -5,7 +5,8 @@ using UnityEngine.UI;
 using DG.Tweening;
 /// <summary>
 /// Persistent singleton that handles timed refill, driving drain and the unlimited-purchase period.
-/// Its timestamps are DayOfYear*86400 plus the seconds of the day.
+/// Its refill timestamps are seconds since 1970, so they keep counting when the year rolls over; the
+/// purchase end time is DayOfYear*86400 plus the seconds of the day.
 /// </summary>
 public class OilAdder : ZallalinComponent {
 	
@@ -48,7 +49,7 @@ public class OilAdder : ZallalinComponent {
 		// calls find values.
 		if(PlayerPrefs.GetInt("fristStart_Oil",0) == 0 ){
 			PlayerPrefs.SetInt("fristStart_Oil",1);
-			PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+oneLifeWaitTime).ToString());
+			PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now-new DateTime(1970,1,1)).TotalSeconds+oneLifeWaitTime).ToString());
 			PlayerPrefs.SetString(futureTime_24Hour_Oil, (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+WaitTime_24Hour).ToString());
 			PlayerPrefs.SetInt(realMoneyBuy_Oil,0);
 		}
@@ -61,19 +62,19 @@ public class OilAdder : ZallalinComponent {
 	void Update () {
 		if(CanUpdateOil()){
 			// Seconds until the next unit is due; a negative value means overdue.
-			float timeBetween = (float)(lastLifeTime - (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds));
+			float timeBetween = (float)(lastLifeTime - (DateTime.Now-new DateTime(1970,1,1)).TotalSeconds);
 			
 			// More than one interval overdue credits whole intervals, e.g. -100 s / 36 s = 2
 			// units. The next time then restarts from now, and the 28 s remainder is dropped.
 			if( timeBetween < -oneLifeWaitTime){
 				int addNumber = (int)Mathf.Abs(timeBetween / oneLifeWaitTime);
 				AddPlayerLife(addNumber);
-				PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+oneLifeWaitTime).ToString());
+				PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now-new DateTime(1970,1,1)).TotalSeconds+oneLifeWaitTime).ToString());
 				lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
 			}else{
 				if(timeBetween <= 0 ){
 					AddPlayerLife(1);
-					PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+oneLifeWaitTime).ToString());
+					PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now-new DateTime(1970,1,1)).TotalSeconds+oneLifeWaitTime).ToString());
 					lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
 				}
 				// Time until full, e.g. 10 missing units * 36 s + 20 s = 380 s.
@@ -84,10 +85,10 @@ public class OilAdder : ZallalinComponent {
 			// or on a full tank is therefore never banked as more than one interval.
 			remainAddoilTime = (Main.Sington().GetUserData().MaxOil- Main.Sington().GetUserData().gameOil) * oneLifeWaitTime;
 			
-			float timeBetween = (float)(lastLifeTime - (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds));
+			float timeBetween = (float)(lastLifeTime - (DateTime.Now-new DateTime(1970,1,1)).TotalSeconds);
 			
 			if(timeBetween <= 0 ){
-				PlayerPrefs.SetString(lastRemainTime_Oil, (DateTime.Now.DayOfYear*60*60*24+DateTime.Now.TimeOfDay.TotalSeconds+oneLifeWaitTime).ToString());
+				PlayerPrefs.SetString(lastRemainTime_Oil, ((DateTime.Now-new DateTime(1970,1,1)).TotalSeconds+oneLifeWaitTime).ToString());
 				lastLifeTime = double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
 			}
 		}

@@ -9,7 +9,8 @@ public class IngameTests
 {
     static CarParkUICtrl UI { get { return Game.Get<CarParkUICtrl>("UI"); } }
     static VehicleController Car { get { return CarParkGameRule.instanse.userCar; } }
-    static double Now { get { return DateTime.Now.DayOfYear * 60 * 60 * 24 + DateTime.Now.TimeOfDay.TotalSeconds; } }
+    static double Seconds(DateTime time) { return (time - new DateTime(1970, 1, 1)).TotalSeconds; }
+    static double Now { get { return Seconds(DateTime.Now); } }
 
     class Listener : MonoBehaviour
     {
@@ -84,6 +85,16 @@ public class IngameTests
         Assert.Equal("06:20", text.text);
         OilAdder.GetSington().SetTime(text, 3 * 3600 + 5 * 60 + 7);
         Assert.Equal("03:05:07", text.text);
+        // A refill time stored late last December is long overdue in the new year.
+        Game.Load("Garage", () =>
+        {
+            PlayerPrefs.SetInt("fristStart_Oil", 1);
+            PlayerPrefs.SetString("lastRemainTime_Oil", Seconds(new DateTime(DateTime.Now.Year - 1, 12, 31, 23, 0, 0)).ToString());
+            Game.User.gameOil = 50;
+        });
+        OilAdder.GetSington();
+        Game.Run("wait 0.2");
+        Assert.Equal(100, Game.User.gameOil);
     }
 
     [Fact]
