@@ -91,6 +91,11 @@ namespace DG.Tweening
         }
     }
 
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t) { DOTween.tweens.Remove(t); }
+    }
+
     public static class TweenSettingsExtensions
     {
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }

@@ -100,7 +100,7 @@ namespace UnityEngine
                 g.destroyed = true;
                 g.Refresh();
                 foreach (var child in g.transform.children.ToList()) DestroyNow(child.gameObject);
-                foreach (var c in g.components) c.destroyed = true;
+                foreach (var c in g.components) { if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy"); c.destroyed = true; }
                 g.transform.SetParent(null);
                 objects.Remove(g);
             }
@@ -108,8 +108,10 @@ namespace UnityEngine
             {
                 c.destroyed = true;
                 (c as MonoBehaviour)?.Refresh(false);
+                if (c is MonoBehaviour b && b.awoken) Call(b, "OnDestroy");
                 c.go.components.Remove(c);
             }
+            else o.destroyed = true;
         }
 
         internal static Object Load(string path, Type type)
@@ -407,7 +409,7 @@ namespace UnityEngine
         public Vector2 sizeDelta;
     }
 
-    public class Material
+    public class Material : Object
     {
         public Color color = Color.white;
     }
