@@ -41,7 +41,6 @@ public class Cover : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        string nowcar = Main.Sington().GetUserData().nowcar;
         UITween.ShowTween("Cover");
         CheckFreeModeIsUnlock();
         Main.Sington();

@@ -93,21 +93,21 @@ public class Garage : ZallalinComponent
     void Awake()
     {
         garage = this;
-        List<string> temp = Main.Sington().GetKeysBySchema("Car");
-        for (int i = 0; i < temp.Count; i++)
+        List<string> carKeys = Main.Sington().GetKeysBySchema("Car");
+        for (int i = 0; i < carKeys.Count; i++)
         {
             GDECarData data;
             // A failed lookup still adds the out value, so a car slot can hold a default entry and
             // break the later toshow access.
-            GDEDataManager.DataDictionary.TryGetCustom(temp[i], out data);
+            GDEDataManager.DataDictionary.TryGetCustom(carKeys[i], out data);
             cars.Add(data);
         }
 
         for (int i = 0; i < cars.Count; i++)
         {
-            GameObject temp2 = Instantiate(Resources.Load("ShowBus/" + cars[i].toshow)) as GameObject;
-            temp2.transform.SetParent(busSpace, false);
-            carShows.Add(temp2);
+            GameObject carShow = Instantiate(Resources.Load("ShowBus/" + cars[i].toshow)) as GameObject;
+            carShow.transform.SetParent(busSpace, false);
+            carShows.Add(carShow);
             if (cars[i].Key == Main.Sington().GetUserData().nowcar)
             {
                 nowCar = i;
@@ -171,7 +171,7 @@ public class Garage : ZallalinComponent
         // actually shows, so a blocked attempt is retried on a later Start.
         if (WidgetManager.Instance.nowStackSize == 0)
         {
-            var temp2 = Instantiate(Resources.Load("Garege_Tip1")) as GameObject;
+            Instantiate(Resources.Load("Garege_Tip1"));
 
             PlayerPrefs.SetInt("ShowGarageTip1", PlayerPrefs.GetInt("ShowGarageTip1", 0)+1);
         }
