@@ -468,25 +468,21 @@ public class Garage : ZallalinComponent
        
 
         float _handing = GetNowCar().handl + GetNowCar().handlAdd * 5;
-        float _num_handing = GetNowCar().handl + GetNowCar().handlAdd * GetNowCar().nowLevel;
+        float _now_handing = GetNowCar().handl + GetNowCar().handlAdd * GetNowCar().nowLevel;
         handingInfo.Init(maxHandingValue, _handing);
-        handingInfo.FreshInfo(_num_handing);
+        handingInfo.FreshInfo(_now_handing);
 
         // Slider values are the stat divided by the max value. With a max of 40, the current 16
         // shows as 0.4 and the top 20 as 0.5. A zero max gives infinity or NaN.
-        float num = (cars[nowCar].speed + cars[nowCar].nowLevel * cars[nowCar].speedAdd);
-        float num2 = (cars[nowCar].speed + 5f * cars[nowCar].speedAdd);
-        float num3 = (cars[nowCar].handl + cars[nowCar].nowLevel * cars[nowCar].handlAdd);
-        float num4 = (cars[nowCar].handl + 5f * cars[nowCar].handlAdd);
-        this.speedLevel.value = num / this.maxSpeedValue;
-        this.speedMaxLevel.value = num2 / this.maxSpeedValue;
-        this.handlLevel.value = num3 / this.maxHandingValue;
-        this.handlMaxLevel.value = num4 / this.maxHandingValue;
+        this.speedLevel.value = _now_speed / this.maxSpeedValue;
+        this.speedMaxLevel.value = _speed / this.maxSpeedValue;
+        this.handlLevel.value = _now_handing / this.maxHandingValue;
+        this.handlMaxLevel.value = _handing / this.maxHandingValue;
 
-        this.speedLevel2.value = num / this.maxSpeedValue;
-        this.speedMaxLevel2.value = num2 / this.maxSpeedValue;
-        this.handlLevel2.value = num3 / this.maxHandingValue;
-        this.handlMaxLevel2.value = num4 / this.maxHandingValue;
+        this.speedLevel2.value = _now_speed / this.maxSpeedValue;
+        this.speedMaxLevel2.value = _speed / this.maxSpeedValue;
+        this.handlLevel2.value = _now_handing / this.maxHandingValue;
+        this.handlMaxLevel2.value = _handing / this.maxHandingValue;
 
         carNeedMoney.text = string.Empty + cars[nowCar].money;
         CarNeedRealMoneyText.text = "$" + GetNowCar().buycarneedrealmoney;
