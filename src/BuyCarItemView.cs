@@ -23,7 +23,7 @@ public class BuyCarItemView : EnhancedScrollerCellView
 
         view.overrideSprite = Resources.Load<Sprite>("Icon/CarIcons/" + _data.number.ToString());
 
-        if (_data.buycarneedrealmoney.ToString() == "gift")
+        if (_data.buycarneedrealmoney == "gift")
         {
             giftImage.SetActive(true);
         }else{

@@ -12,7 +12,7 @@ public class CarItemsView : EnhancedScrollerCellView
         paint
     }
     public GameDataEditor.GDEItemData _data = null;
-    public UnityEngine.UI.Image view;
+    public Image view;
     public GameObject lockObj;
     public ItemType type;
     public Color _color;
@@ -151,7 +151,7 @@ public class CarItemsView : EnhancedScrollerCellView
 	{
         float startPosX = transform.parent.GetComponent<EnhancedScroller>().startPosX;
         float cellWidth = transform.rectTransform().sizeDelta.x;
-        float spaceting = transform.parent.GetComponent<EnhancedScroller>().spacing;
-        float fullWidth = cellWidth + spaceting;
+        float spacing = transform.parent.GetComponent<EnhancedScroller>().spacing;
+        float fullWidth = cellWidth + spacing;
 	}
 }

@@ -313,7 +313,7 @@ public class Garage : ZallalinComponent
             cars[nowCar].temppaint = cars[nowCar].nowpaint;
             cars[nowCar].tempwheel = cars[nowCar].nowwheel;
             NotificationCenter.DefaultCenter.PostNotification(this, "FreashPartyBusSurface");
-            DG.Tweening.DOVirtual.DelayedCall(1f, delegate
+            DOVirtual.DelayedCall(1f, delegate
             {
                 Main.Sington().GetUserData().nowcar = GetNowCar().Key;
 
